@@ -8,6 +8,7 @@ using System.Net;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
 using NLog;
+using outlook2jira.Exceptions;
 using outlook2jira.RemoteClient;
 using outlook2jira.Settings;
 using outlook2jira.Utils;
@@ -197,7 +198,7 @@ namespace outlook2jira
                 // Selects the project only when one matched the sender; otherwise the binding
                 // keeps the global-search entry selected.
                 if (selectedProject != null)
-                    comboBoxSelectProject.SelectedValue = selectedProject;
+                    comboBoxSelectProject.SelectedValue = allProjects.First(p => p.Id == selectedProject).Key;
 
                 textBoxSearchPattern.Enabled = true;
                 textBoxIssueKey.Enabled = true;

@@ -3,6 +3,7 @@ using NLog;
 using outlook2jira.Exceptions;
 using outlook2jira.RemoteClient;
 using outlook2jira.Settings;
+using outlook2jira.Utils;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

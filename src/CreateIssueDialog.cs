@@ -1,7 +1,9 @@
 using Microsoft.Office.Interop.Outlook;
 using NLog;
+using outlook2jira.Exceptions;
 using outlook2jira.RemoteClient;
 using outlook2jira.Settings;
+using outlook2jira.Utils;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using NLog;
 using outlook2jira.RemoteClient;
 using outlook2jira.Settings;
+using outlook2jira.Utils;
 using System;
 using System.Globalization;
 using System.Linq;
