@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Newtonsoft.Json;
 
 namespace outlook2jira.Settings
 {
@@ -14,6 +15,7 @@ namespace outlook2jira.Settings
         public string JiraVersion { get; set; } = "";
         public string DeploymentType { get; set; } = "";
 
+        [JsonIgnore]
         public string Display => Name + " (" + Url + ")";
 
         public bool HeaderInformation { get; set; }

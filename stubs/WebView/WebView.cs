@@ -27,12 +27,6 @@ namespace Microsoft.Toolkit.Forms.UI.Controls
         /// (for "eval" the script text itself, otherwise "name(arg, ...)").</summary>
         public List<string> Scripts { get; } = new List<string>();
 
-        /// <summary>Optional answer for a recorded script; null or no handler gives "".</summary>
-        public Func<string, string> ScriptResult { get; set; }
-
-        /// <summary>Headers of the last Navigate(Uri, HttpMethod, ...) call, null otherwise.</summary>
-        public IEnumerable<KeyValuePair<string, string>> LastHeaders { get; private set; }
-
         public void BeginInit() { }
         public void EndInit() { }
 
@@ -46,7 +40,6 @@ namespace Microsoft.Toolkit.Forms.UI.Controls
             IEnumerable<KeyValuePair<string, string>> headers = null)
         {
             int navigation = ++_navigation;
-            LastHeaders = headers;
             var starting = new WebViewControlNavigationStartingEventArgs(requestUri);
             NavigationStarting?.Invoke(this, starting);
             if (starting.Cancel || navigation != _navigation) return;
@@ -65,7 +58,7 @@ namespace Microsoft.Toolkit.Forms.UI.Controls
                 ? arguments[0]
                 : scriptName + "(" + string.Join(", ", arguments ?? new string[0]) + ")";
             Scripts.Add(script);
-            return ScriptResult?.Invoke(script) ?? string.Empty;
+            return string.Empty;
         }
 
         public Task<string> InvokeScriptAsync(string scriptName, params string[] arguments)
