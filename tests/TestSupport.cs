@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using JiraServer;
+using Microsoft.Office.Interop.Outlook;
 using outlook2jira.Settings;
 using Xunit;
 
@@ -22,6 +23,14 @@ namespace outlook2jira.Tests
     {
         internal static readonly string ConfigHome = Path.Combine(Path.GetTempPath(), "o2j-tests-" + Guid.NewGuid().ToString("N"));
         internal static readonly StubJira Jira = StartJira();
+
+        internal static StubIssue Issue(string key)
+        {
+            lock (Jira.SyncRoot)
+            {
+                return Jira.Issues.Single(x => x.Key == key);
+            }
+        }
 
         private static StubJira StartJira()
         {
@@ -66,7 +75,7 @@ namespace outlook2jira.Tests
         {
             _timer.Tick += (s, e) =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
                 {
                     if (form.GetType().Name == "MessageBoxForm")
                     {
@@ -88,6 +97,33 @@ namespace outlook2jira.Tests
         }
     }
 
+    internal static class TestMail
+    {
+        /// <summary>
+        /// A reply about SUP-1 with an HTML body, an inline image and a PDF.
+        /// </summary>
+        internal static MailItem Create()
+        {
+            var mail = new MailItem
+            {
+                Subject = "RE: [SUP-1] Printer on floor 2 is out of toner",
+                Body = "Hello,\r\nthe printer still shows the warning.",
+                HTMLBody = "<html><body><p>Hello,</p><p>the printer on <b>floor 2</b> still shows the warning:</p><p><img src=\"cid:image001.png@01DA6F3C\"></p></body></html>",
+                SenderName = "Jane Customer",
+                SenderEmailAddress = "jane.customer@example.com",
+                To = "Support Team",
+                CC = "Bob Manager",
+                SentOn = new DateTime(2024, 3, 5, 14, 7, 9),
+                ReceivedTime = new DateTime(2024, 3, 5, 14, 7, 9)
+            };
+            mail.Recipients.Add(new Recipient { Name = "Support Team", Address = "support@example.com", Type = (int)OlMailRecipientType.olTo });
+            mail.Recipients.Add(new Recipient { Name = "Bob Manager", Address = "bob@example.com", Type = (int)OlMailRecipientType.olCC });
+            mail.Attachments.Add(new Attachment("image001.png", new byte[] { 137, 80, 78, 71 }, "image001.png@01DA6F3C"));
+            mail.Attachments.Add(new Attachment("invoice.pdf", new byte[] { 37, 80, 68, 70 }));
+            return mail;
+        }
+    }
+
     internal static class Reflect
     {
         internal static T Get<T>(object target, string name)
@@ -98,6 +134,14 @@ namespace outlook2jira.Tests
         internal static object Call(object target, string name, params object[] args)
         {
             return target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
+        }
+
+        /// <summary>
+        /// Calls an event handler as a click does.
+        /// </summary>
+        internal static void Click(object target, string handler)
+        {
+            Call(target, handler, target, EventArgs.Empty);
         }
     }
 }
