@@ -527,7 +527,7 @@ namespace outlook2jira
                 {
                     // Line breaks are normalised to \r\n before removing the header; the header is
                     // removed only if the text still holds it unchanged.
-                    textBoxDescription.Text = textBoxDescription.Text.Replace("\n","\r\n").Replace(_mailHeader, string.Empty);
+                    textBoxDescription.Text = textBoxDescription.Text.Replace("\r\n","\n").Replace("\n","\r\n").Replace(_mailHeader, string.Empty);
                 }
             }
         }

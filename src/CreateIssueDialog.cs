@@ -602,7 +602,7 @@ namespace outlook2jira
                     // The header is removed by exact match, so line breaks are first normalised to
                     // "\r\n". If the user edited the header text, nothing is removed and the
                     // description keeps it.
-                    this.textBoxDescription.Text = this.textBoxDescription.Text.Replace("\n", "\r\n").Replace(_mailHeader, string.Empty);
+                    this.textBoxDescription.Text = this.textBoxDescription.Text.Replace("\r\n", "\n").Replace("\n", "\r\n").Replace(_mailHeader, string.Empty);
                 }
             }
         }
