@@ -952,6 +952,7 @@ namespace outlook2jira
             this.toolTip1.SetToolTip(this.textBoxDescription, resources.GetString("textBoxDescription.ToolTip"));
             this.textBoxDescription.MouseEnter += new EventHandler(this.richTextBox_MouseEnter);
             this.textBoxDescription.MouseLeave += new EventHandler(this.richTextBox_MouseLeave);
+            this.textBoxDescription.MouseUp += new MouseEventHandler(this.textBoxDescription_MouseUp);
             // 
             // labelAttachments
             // 
