@@ -218,7 +218,6 @@ namespace JiraServer
                 var issue = FindIssue(s[1]);
                 if (issue == null) return Err(404, "Issue does not exist or you do not have permission to see it.");
                 if (get && s.Length == 2) return R(200, IssueJson(issue, null));
-                if (get && s[2] == "comment") return R(200, IssueFields(issue)["comment"]);
                 if (post && s[2] == "comment")
                 {
                     string text = (string)ParseJson(body)?["body"];
@@ -291,8 +290,7 @@ namespace JiraServer
         }
 
         JObject AttachmentJson(StubAttachment x) =>
-            new JObject { ["id"] = x.Id, ["self"] = Url + "/rest/api/2/attachment/" + x.Id, ["filename"] = x.FileName, ["size"] = x.Content.Length,
-                ["content"] = Url + "/secure/attachment/" + x.Id + "/" + Uri.EscapeDataString(x.FileName) };
+            new JObject { ["id"] = x.Id, ["filename"] = x.FileName, ["size"] = x.Content.Length };
 
         StubIssue Create(JObject f, Dictionary<string, string> errs)
         {
@@ -423,8 +421,6 @@ namespace JiraServer
                 else { c.Response.Redirect(Url + "/browse/" + issue.Key); c.Response.Close(); }
                 return;
             }
-            var att = path.StartsWith("/secure/attachment/") ? Issues.SelectMany(x => x.Attachments).FirstOrDefault(x => x.Id == path.Split('/')[3]) : null;
-            if (att != null) { c.Response.StatusCode = 200; c.Response.ContentType = "application/octet-stream"; c.Response.OutputStream.Write(att.Content, 0, att.Content.Length); c.Response.Close(); return; }
             var i = path.StartsWith("/browse/") && m == "GET" ? FindIssue(path.Substring(8)) : null;
             if (i == null) { SendHtml(c, 404, "Not found", "<h1>Not found</h1><p>" + (path.StartsWith("/browse/") ? "Issue does not exist or you do not have permission to see it." : "Page not found.") + "</p>"); return; }
             var st = Data.Statuses.FirstOrDefault(x => x.Id == i.StatusId);
@@ -436,7 +432,7 @@ namespace JiraServer
             sb.Append("</dl>\n<h3>Comments</h3>\n");
             foreach (var cm in i.Comments) sb.Append("<div class=\"comment\" id=\"comment-" + H(cm.Id) + "\"><b>" + H(FindUser(cm.Author)?.DisplayName ?? cm.Author) + "</b>: " + H(cm.Body) + "</div>\n");
             sb.Append("<h3>Attachments</h3>\n<ul id=\"attachments\">");
-            foreach (var a in i.Attachments) sb.Append("<li><a href=\"/secure/attachment/" + H(a.Id) + "/" + H(Uri.EscapeDataString(a.FileName)) + "\">" + H(a.FileName) + "</a> (" + a.Content.Length + " bytes)</li>");
+            foreach (var a in i.Attachments) sb.Append("<li>" + H(a.FileName) + " (" + a.Content.Length + " bytes)</li>");
             SendHtml(c, 200, "[" + i.Key + "] " + i.Summary, sb.Append("</ul>\n</div>").ToString());
         }
 
