@@ -24,14 +24,12 @@ namespace Microsoft.Office.Interop.Outlook
         public Attachment(string fileName, byte[] content, string contentId = null)
         {
             FileName = fileName;
-            DisplayName = fileName;
             Content = content;
             if (contentId != null)
                 PropertyAccessor.SetProperty(PR_ATTACH_CONTENT_ID, contentId);
         }
 
         public string FileName { get; set; }
-        public string DisplayName { get; set; }
         public OlAttachmentType Type { get; set; } = OlAttachmentType.olByValue;
         public byte[] Content { get; set; } = new byte[0];
         public PropertyAccessor PropertyAccessor { get; } = new PropertyAccessor();
