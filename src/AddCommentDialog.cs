@@ -189,8 +189,9 @@ namespace outlook2jira
                 comboBoxSelectProject.DataSource = arrayList;
                 comboBoxSelectProject.PropertySelector = collection =>
                     collection.Cast<Project>().Select(p => p.Display);
-                // This runs again on every profile switch, so the handler is added once more each
-                // time; the repeated calls give the same result.
+                // This runs again on every profile switch, so the handler is detached before it is
+                // added.
+                comboBoxSelectProject.LostFocus -= ComboBoxSelectProjectOnLostFocus;
                 comboBoxSelectProject.LostFocus += ComboBoxSelectProjectOnLostFocus;
 
                 string selectedProject = O2JUtils.preselectProject(allProjects, O2JUtils.GetSendersMailAddressFromMailitem(_mailItem), _index);
@@ -412,7 +413,9 @@ namespace outlook2jira
                 if (!string.IsNullOrEmpty(error))
                     errorMsg = error;
 
-                issuesWithAddedComment.Add(remoteIssue.Key);
+                // A failed attachment upload still counts, as the comment itself was added.
+                if (string.IsNullOrEmpty(error) || error.Equals(_resMan.GetString("addingAttachmentFailed")))
+                    issuesWithAddedComment.Add(remoteIssue.Key);
                 counter++;
             }
 
@@ -622,7 +625,7 @@ namespace outlook2jira
 
         private void CopyAction(object sender, EventArgs e)
         {
-            Clipboard.SetText(textBoxDescription.SelectedText);
+            textBoxDescription.Copy();
         }
 
         private void PasteAction(object sender, EventArgs e)

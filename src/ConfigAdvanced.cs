@@ -662,7 +662,8 @@ namespace outlook2jira
             var clientPoint = dgvProjectMapping.PointToClient(new Point(e.X, e.Y));
             _rowIndexOfItemUnderMouseToDrop = dgvProjectMapping.HitTest(clientPoint.X, clientPoint.Y).RowIndex;
 
-            if (e.Effect == DragDropEffects.Move && _rowIndexOfItemUnderMouseToDrop >= 0)
+            // A drag from the grid's empty new row has no mapping to move.
+            if (e.Effect == DragDropEffects.Move && _rowIndexOfItemUnderMouseToDrop >= 0 && _rowIndexFromMouseDown < _regExMappings.Count)
             {
                 // A fresh object is built from the source's values so that later edits and
                 // removals on the list do not touch the moved item.

@@ -203,16 +203,16 @@ namespace outlook2jira
 
             if (this._index == -1)
             {
-                // A new profile stores username, password and token as ASCII bytes run through
+                // A new profile stores username, password and token as UTF-8 bytes run through
                 // TextUtils.Protect, then Base64 encoded so they fit a text setting.
-                string username = System.Convert.ToBase64String(TextUtils.Protect(System.Text.Encoding.ASCII.GetBytes(this.textBoxUsername.Text.Trim())));
-                string password = System.Convert.ToBase64String(TextUtils.Protect(System.Text.Encoding.ASCII.GetBytes(this.textBoxPassword.Text.Trim())));
+                string username = System.Convert.ToBase64String(TextUtils.Protect(System.Text.Encoding.UTF8.GetBytes(this.textBoxUsername.Text.Trim())));
+                string password = System.Convert.ToBase64String(TextUtils.Protect(System.Text.Encoding.UTF8.GetBytes(this.textBoxPassword.Text.Trim())));
                 // Without the cloud box ticked the token is saved empty, whatever the token box
                 // holds.
                 string apiToken = string.Empty;
                 if (this.checkBoxJiraCloud.Checked)
                 {
-                    apiToken = System.Convert.ToBase64String(TextUtils.Protect(System.Text.Encoding.ASCII.GetBytes(this.textBoxApiToken.Text.Trim())));
+                    apiToken = System.Convert.ToBase64String(TextUtils.Protect(System.Text.Encoding.UTF8.GetBytes(this.textBoxApiToken.Text.Trim())));
                 }
                 Server server = new Server
                 {
@@ -296,12 +296,14 @@ namespace outlook2jira
             // to show that and is made bold.
             if (this.checkBoxJiraCloud.Checked)
             {
+                this.labelApiToken.Enabled = true;
                 this.textBoxApiToken.Enabled = true;
                 this.labelUsername.Text = this._resMan.GetString("emailAddress");
                 this.labelUsername.Font = new Font(Control.DefaultFont, FontStyle.Bold);
             }
             else
             {
+                this.labelApiToken.Enabled = false;
                 this.textBoxApiToken.Enabled = false;
                 this.labelUsername.Text = this._resMan.GetString("username");
                 this.labelUsername.Font = new Font(Control.DefaultFont, FontStyle.Regular);

@@ -194,7 +194,8 @@ namespace outlook2jira
 
                 // On leaving the field, free text is resolved to the first matching project, or to
                 // the first project if none matches, so SelectedValue is never left empty while
-                // projects exist.
+                // projects exist. Detached first, as a profile switch runs this again.
+                comboBoxSelectProject.LostFocus -= ComboBoxSelectProjectOnLostFocus;
                 comboBoxSelectProject.LostFocus += ComboBoxSelectProjectOnLostFocus;
 
                 string projectIdForMailSenderAddress = O2JUtils.preselectProject(
@@ -633,7 +634,7 @@ namespace outlook2jira
 
         private void CopyAction(object sender, EventArgs e)
         {
-            Clipboard.SetText(textBoxDescription.SelectedText);
+            textBoxDescription.Copy();
         }
 
         private void PasteAction(object sender, EventArgs e)
@@ -656,6 +657,7 @@ namespace outlook2jira
             // Switching profile reloads projects and form defaults for the new index. User edits
             // to summary and description are overwritten.
             this._index = comboBoxSelectProfile.SelectedIndex;
+            _mappingFound = false;
             LoadAndPreselectProjects();
             PopulateForm();
         }

@@ -246,7 +246,9 @@ namespace outlook2jira
             }
             catch
             {
-                //do nothing;
+                // No password field: the page is shown so the user can sign in by hand, as when
+                // neither button was found.
+                webView1.Visible = true;
             }
         }
 
@@ -265,7 +267,9 @@ namespace outlook2jira
             }
 
             // Login success is detected by navigation. The 6 s timer below reports failure if that
-            // navigation never reaches the site.
+            // navigation never reaches the site. Detached first, as the first click may have
+            // attached it already.
+            webView1.NavigationCompleted -= WaitForCloudLoginCompleted;
             webView1.NavigationCompleted += WaitForCloudLoginCompleted;
 
             _dispatcherTimer.Tick += new EventHandler(DispatcherTimerCheckForCloudLoginFailure);
@@ -289,8 +293,10 @@ namespace outlook2jira
 
         private void WaitForCloudLoginCompleted(object sender, WebViewControlNavigationCompletedEventArgs e)
         {
-            // Cancels the pending failure check, since a navigation has happened.
-            if (_dispatcherTimer != null)
+            // Cancels the pending failure check, since a navigation has happened. Only the failure
+            // check runs on the six-second interval, so the password steps before it keep their
+            // timer.
+            if (_dispatcherTimer != null && _dispatcherTimer.Interval == TimeSpan.FromSeconds(DISPATCHER_TIMESPAN * 3))
             {
                 _dispatcherTimer.Stop();
                 _dispatcherTimer.Tick -= DispatcherTimerCheckForCloudLoginFailure;
@@ -391,7 +397,7 @@ namespace outlook2jira
             string currentUri = e.Uri.AbsoluteUri;
             // Staying on the create page means the submit was rejected. The content is hidden
             // again and both handlers are re-armed for the next try.
-            if (currentUri.StartsWith(_jiraUrl + "/secure/CreateIssue"))
+            if (currentUri.StartsWith(_jiraUrl + "/secure/CreateIssue", StringComparison.OrdinalIgnoreCase))
             {
                 if (_logging) { _logger.Debug("CheckPageAfterFormSubmit: URL starts with /secure/CreateIssue"); }
                 //If we are still on the create issue page, the create issue form has 
@@ -401,7 +407,7 @@ namespace outlook2jira
                 webView1.NavigationCompleted += HideContentAfterStayingOnPage;
                 webView1.NavigationStarting += CheckPageAfterFormSubmit;
             }
-            else if (currentUri.StartsWith(_jiraUrl + "/browse/"))
+            else if (currentUri.StartsWith(_jiraUrl + "/browse/", StringComparison.OrdinalIgnoreCase))
             {
                 if (_logging) { _logger.Debug("CheckPageAfterFormSubmit: URL starts with /browse, close window and cleanup"); }
                 // The last path segment of the /browse/ URL is the new issue key handed to the

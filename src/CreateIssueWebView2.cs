@@ -45,6 +45,11 @@ namespace outlook2jira
         /// </summary>
         private DispatcherTimer _dispatcherTimer;
 
+        /// <summary>
+        /// The browser set up on the shared profile folder; OpenCreateIssueDialog waits for it.
+        /// </summary>
+        private readonly Task _initialization;
+
         // dispatcher timespan
         private const int DISPATCHER_TIMESPAN = 2;
 
@@ -75,11 +80,11 @@ namespace outlook2jira
             InitializeComponent();
             labelLoading.Visible = false;
             pictureBoxLoading.Visible = false;
-            InitializeAsync();
+            _initialization = InitializeAsync();
             OpenCreateIssueDialog();
         }
 
-        private async void InitializeAsync()
+        private async Task InitializeAsync()
         {
             // A fixed profile folder means every window shares the same browser cookies and
             // storage.
@@ -109,6 +114,7 @@ namespace outlook2jira
                 webView2.ContentLoading += SetCookies;
             }
 
+            await _initialization;
             await webView2.EnsureCoreWebView2Async(null);
             webView2.NavigationCompleted += SetSummaryAndDescription;
 
@@ -226,7 +232,7 @@ namespace outlook2jira
             pictureBoxLoading.Visible = true;
             webView2.NavigationCompleted += LoginToJiraCloud;
             // The email query parameter pre-fills the account field.
-            string URL = "https://id.atlassian.com/login?email=" + Uri.EscapeUriString(_jiraUsername);
+            string URL = "https://id.atlassian.com/login?email=" + Uri.EscapeDataString(_jiraUsername);
             webView2.CoreWebView2.Navigate(URL);
         }
 
@@ -312,6 +318,8 @@ namespace outlook2jira
             catch
             {
             }
+            // Detached first, as the first click may have attached it already.
+            webView2.NavigationCompleted -= WaitForCloudLoginCompleted;
             webView2.NavigationCompleted += WaitForCloudLoginCompleted;
 
             _dispatcherTimer.Tick += new EventHandler(DispatcherTimerCheckForCloudLoginFailure);
@@ -343,8 +351,9 @@ namespace outlook2jira
         private void WaitForCloudLoginCompleted(object sender, Microsoft.Web.WebView2.Core.CoreWebView2NavigationCompletedEventArgs e)
         {
             // Any navigation cancels the failure check, even one that has not reached the start
-            // page yet.
-            if (_dispatcherTimer != null)
+            // page yet. Only the failure check runs on the six-second interval, so the password
+            // steps before it keep their timer.
+            if (_dispatcherTimer != null && _dispatcherTimer.Interval == TimeSpan.FromSeconds(DISPATCHER_TIMESPAN * 3))
             {
                 _dispatcherTimer.Stop();
                 _dispatcherTimer.Tick -= new EventHandler(DispatcherTimerCheckForCloudLoginFailure);
@@ -488,7 +497,7 @@ namespace outlook2jira
             webView2.Visible = false;
 
             string currentURL = e.Uri;
-            if (currentURL.StartsWith(_jiraUrl + "/secure/CreateIssue"))
+            if (currentURL.StartsWith(_jiraUrl + "/secure/CreateIssue", StringComparison.OrdinalIgnoreCase))
             {
                 if (_logging)
                 {
@@ -498,7 +507,7 @@ namespace outlook2jira
                 webView2.NavigationCompleted += HideContentAfterStayingOnPage;
                 webView2.NavigationStarting += CheckPageAfterFormSubmit;
             }
-            else if (currentURL.StartsWith(_jiraUrl + "/browse/"))
+            else if (currentURL.StartsWith(_jiraUrl + "/browse/", StringComparison.OrdinalIgnoreCase))
             {
                 if (_logging)
                 {

@@ -99,8 +99,11 @@ namespace outlook2jira
 
             // if timeout is not up yet - adjust timeout to fire 
             // with potentially new Action parameters           
+            // - otherwise a new period starts now
             if (curTime.Subtract(timerStarted).TotalMilliseconds < interval)
                 interval -= (int)curTime.Subtract(timerStarted).TotalMilliseconds;
+            else
+                timerStarted = curTime;
 
             timer = new DispatcherTimer(TimeSpan.FromMilliseconds(interval), priority, (s, e) =>
             {
@@ -113,7 +116,6 @@ namespace outlook2jira
             }, disp);
 
             timer.Start();
-            timerStarted = curTime;
         }
 
         /// <summary>

@@ -101,6 +101,7 @@ namespace outlook2jira.Tests
             var issues = Reflect.Get<ListBox>(dialog, "listBoxIssues");
 
             Assert.Equal("SUP-1", Reflect.Get<TextBox>(dialog, "textBoxIssueKey").Text);
+            Reflect.Click(dialog, "CopyAction");
             Assert.Equal(new[] { "SUP-1" }, issues.Items.Cast<JiraIssue>().Select(x => x.Key));
             Assert.Equal("DEV", Reflect.Get<ComboBox>(dialog, "comboBoxSelectProject").SelectedValue);
 

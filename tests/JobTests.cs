@@ -85,6 +85,20 @@ namespace outlook2jira.Tests
         }
 
         [Fact]
+        public void J2_NewProfileKeepsNonAsciiCredentials()
+        {
+            O2JSettings settings = TestJira.ResetProfile();
+            var login = new ConfigLogin(() => { });
+            Reflect.Get<TextBox>(login, "textBoxProfileName").Text = "Umlaut";
+            Reflect.Get<TextBox>(login, "textBoxUsername").Text = "jörg";
+            Reflect.Get<TextBox>(login, "textBoxPassword").Text = "pässwört";
+            Reflect.Click(login, "buttonSave_Click");
+
+            Assert.Equal("jörg", settings.getJiraUsername(1));
+            Assert.Equal("pässwört", settings.getJiraPassword(1));
+        }
+
+        [Fact]
         public void J2_CloudUrlWithoutHttpsStopsTheSave()
         {
             O2JSettings settings = TestJira.ResetProfile();
@@ -123,6 +137,27 @@ namespace outlook2jira.Tests
             Assert.Equal("customfield_10100", stored.getCopyMailAddressToCFSender(0));
             Assert.Equal("HTML (*.html)", stored.getAddMailAsAttachmentMailFormat(0));
             Assert.Equal("0", stored.getDefaultIssueType(0));
+        }
+
+        [Fact]
+        public void J3_DraggingTheEmptyNewMappingRowOntoAMappingMovesNothing()
+        {
+            O2JSettings settings = TestJira.ResetProfile();
+            settings.setProjectMapping(new[] { new RegExProjectMapping { ProjectKey = "SUP", RegexPattern = ".*@example.com" } }, 0);
+            var advanced = new ConfigAdvanced(0, () => { });
+            var grid = Reflect.Get<DataGridView>(advanced, "dgvProjectMapping");
+            advanced.Show();
+            for (Control c = grid; c.Parent != null; c = c.Parent)
+                (c.Parent as TabControl)?.SelectTab((TabPage)c);
+            System.Windows.Forms.Application.DoEvents();
+
+            System.Drawing.Rectangle newRow = grid.GetRowDisplayRectangle(1, false), mapping = grid.GetRowDisplayRectangle(0, false);
+            Reflect.Call(advanced, "dgvProjectMapping_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, newRow.X + 20, newRow.Y + 5, 0));
+            var drop = grid.PointToScreen(new System.Drawing.Point(mapping.X + 20, mapping.Y + 5));
+            Reflect.Call(advanced, "dgvProjectMapping_DragDrop", null, new DragEventArgs(null, 0, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move));
+            advanced.Close();
+
+            Assert.Equal(new[] { "SUP" }, Reflect.Get<System.ComponentModel.BindingList<RegExProjectMapping>>(advanced, "_regExMappings").Select(x => x.ProjectKey));
         }
 
         [Fact]

@@ -1,7 +1,7 @@
 namespace outlook2jira.Settings
 {
     /// <summary>
-    /// Each value is stored as Base64 of TextUtils.Protect(ASCII bytes).
+    /// Each value is stored as Base64 of TextUtils.Protect(UTF-8 bytes).
     /// </summary>
     public class Credentials
     {

@@ -21,11 +21,11 @@ namespace outlook2jira.Settings
         }
 
         /// <summary>
-        /// Plain text as stored in the settings: Base64 of the protected ASCII bytes.
+        /// Plain text as stored in the settings: Base64 of the protected UTF-8 bytes.
         /// </summary>
         public static string ProtectToBase64(string plain)
         {
-            return Convert.ToBase64String(Protect(Encoding.ASCII.GetBytes(plain ?? string.Empty)));
+            return Convert.ToBase64String(Protect(Encoding.UTF8.GetBytes(plain ?? string.Empty)));
         }
 
         public static string UnprotectFromBase64(string stored)
@@ -34,7 +34,7 @@ namespace outlook2jira.Settings
             {
                 return string.Empty;
             }
-            return Encoding.ASCII.GetString(Unprotect(Convert.FromBase64String(stored)));
+            return Encoding.UTF8.GetString(Unprotect(Convert.FromBase64String(stored)));
         }
     }
 }
