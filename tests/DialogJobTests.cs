@@ -33,7 +33,7 @@ namespace outlook2jira.Tests
         }
 
         [Fact]
-        public void J4_CreateIssueDialogIsFilledFromTheMailStopsAtTheLicenceAndCreatesBehindIt()
+        public void CreateIssueDialogIsFilledFromTheMailStopsAtTheLicenceAndCreatesBehindIt()
         {
             ProfileForMail();
             var dialog = new CreateIssueDialog(TestMail.Create(), 0);
@@ -71,7 +71,7 @@ namespace outlook2jira.Tests
         }
 
         [Fact]
-        public void J5_EmbeddedBrowserFillsTheCreatePageAndUploadsAttachmentsToTheCreatedIssue()
+        public void EmbeddedBrowserFillsTheCreatePageAndUploadsAttachmentsToTheCreatedIssue()
         {
             ProfileForMail();
             var dialog = new CreateIssueDialog(TestMail.Create(), 0);
@@ -94,7 +94,7 @@ namespace outlook2jira.Tests
         }
 
         [Fact]
-        public void J6_AddCommentDialogFindsIssuesStopsAtTheLicenceAndCommentsBehindIt()
+        public void AddCommentDialogFindsIssuesStopsAtTheLicenceAndCommentsBehindIt()
         {
             ProfileForMail();
             var dialog = new AddCommentDialog(TestMail.Create(), 0);

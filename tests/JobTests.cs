@@ -17,7 +17,7 @@ namespace outlook2jira.Tests
     public class JobTests
     {
         [Fact]
-        public void J1_CreateIssueButtonOpensTheDialogForTheSelectedMail()
+        public void CreateIssueButtonOpensTheDialogForTheSelectedMail()
         {
             TestJira.ResetProfile();
             var outlook = new Application();
@@ -38,7 +38,7 @@ namespace outlook2jira.Tests
         }
 
         [Fact]
-        public void J1_WithoutProfileTheProfileWindowOpensAndWithoutMailNothing()
+        public void WithoutProfileTheProfileWindowOpensAndWithoutMailNothing()
         {
             TestJira.ResetProfile();
             var module = new AddinModule { HostApplication = new Application() };
@@ -55,7 +55,7 @@ namespace outlook2jira.Tests
         }
 
         [Fact]
-        public void J2_ConfigLoginTestsTheConnectionSavesANewProfileAndEditsIt()
+        public void ConfigLoginTestsTheConnectionSavesANewProfileAndEditsIt()
         {
             O2JSettings settings = TestJira.ResetProfile();
             int refreshed = 0;
@@ -85,7 +85,7 @@ namespace outlook2jira.Tests
         }
 
         [Fact]
-        public void J2_NewProfileKeepsNonAsciiCredentials()
+        public void NewProfileKeepsNonAsciiCredentials()
         {
             O2JSettings settings = TestJira.ResetProfile();
             var login = new ConfigLogin(() => { });
@@ -99,7 +99,7 @@ namespace outlook2jira.Tests
         }
 
         [Fact]
-        public void J2_CloudUrlWithoutHttpsStopsTheSave()
+        public void CloudUrlWithoutHttpsStopsTheSave()
         {
             O2JSettings settings = TestJira.ResetProfile();
             var login = new ConfigLogin(() => { });
@@ -117,7 +117,7 @@ namespace outlook2jira.Tests
         }
 
         [Fact]
-        public void J3_ConfigAdvancedLoadsTypesAndFieldsFromJiraAndSavesTheOptions()
+        public void ConfigAdvancedLoadsTypesAndFieldsFromJiraAndSavesTheOptions()
         {
             O2JSettings settings = TestJira.ResetProfile();
             var advanced = new ConfigAdvanced(0, () => { });
@@ -140,7 +140,7 @@ namespace outlook2jira.Tests
         }
 
         [Fact]
-        public void J3_DraggingTheEmptyNewMappingRowOntoAMappingMovesNothing()
+        public void DraggingTheEmptyNewMappingRowOntoAMappingMovesNothing()
         {
             O2JSettings settings = TestJira.ResetProfile();
             settings.setProjectMapping(new[] { new RegExProjectMapping { ProjectKey = "SUP", RegexPattern = ".*@example.com" } }, 0);
@@ -161,7 +161,7 @@ namespace outlook2jira.Tests
         }
 
         [Fact]
-        public void J3_InvalidCustomKeyPatternStopsTheSave()
+        public void InvalidCustomKeyPatternStopsTheSave()
         {
             O2JSettings settings = TestJira.ResetProfile();
             var advanced = new ConfigAdvanced(0, () => { });
@@ -179,7 +179,7 @@ namespace outlook2jira.Tests
         }
 
         [Fact]
-        public void J3_FailingConnectionFallsBackToConfigLogin()
+        public void FailingConnectionFallsBackToConfigLogin()
         {
             O2JSettings settings = TestJira.ResetProfile();
             settings.setJiraPassword("wrong", 0);
