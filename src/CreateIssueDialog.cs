@@ -161,8 +161,8 @@ namespace outlook2jira
                 if (!_userProperties.getJiraVersion(_index).Equals(serverInfo.Version))
                 {
                     _userProperties.setJiraVersion(serverInfo.Version, _index);
-                    string version = serverInfo.DeploymentType.ToLower().Contains("cloud") ? Constants.DEPLOYMENT_TYPE_CLOUD : Constants.DEPLOYMENT_TYPE_SERVER;
-                    _userProperties.setJiraDeploymentType(version, _index);
+                    string deploymentType = serverInfo.DeploymentType.ToLower().Contains("cloud") ? Constants.DEPLOYMENT_TYPE_CLOUD : Constants.DEPLOYMENT_TYPE_SERVER;
+                    _userProperties.setJiraDeploymentType(deploymentType, _index);
                     _userProperties.Save();
                 }
 
@@ -322,12 +322,12 @@ namespace outlook2jira
 
             IssueFields fields = prepareIssueFields(projectId, issueTypeId);
 
-            JiraIssue JiraIssue = null;
+            JiraIssue jiraIssue = null;
             if (!checkBoxEmbeddedBrowser.Checked)
             {
                 try
                 {
-                    JiraIssue = this._remoteJiraClient.CreateIssue(projectId, issueTypeId, fields);
+                    jiraIssue = this._remoteJiraClient.CreateIssue(projectId, issueTypeId, fields);
                 }
                 catch (O2JJiraRestException ex)
                 {
@@ -338,9 +338,9 @@ namespace outlook2jira
             // A null issue means either the embedded browser was chosen or the REST call failed.
             // In both cases creation falls through to the browser, so a REST failure still gives
             // the user a way to create the issue.
-            if (JiraIssue != null)
+            if (jiraIssue != null)
             {
-                AddAttachmentsAfterIssueCreation(JiraIssue.Key);
+                AddAttachmentsAfterIssueCreation(jiraIssue.Key);
             }
             else
             {
@@ -475,7 +475,7 @@ namespace outlook2jira
                 }
                 else
                 {
-                    allIssueTypeFieldsIds = (_remoteJiraClient.GetCreateMetaFields(projectId, issueTypeId)).Values.Select(x => x.FieldId).ToList();
+                    allIssueTypeFieldsIds = _remoteJiraClient.GetCreateMetaFields(projectId, issueTypeId).Values.Select(x => x.FieldId).ToList();
                 }
 
                 if (checkBoxAssign.Checked && allIssueTypeFieldsIds.Contains("assignee"))
@@ -529,13 +529,13 @@ namespace outlook2jira
             return tempDate.Remove(tempDate.Length - 3, 1);
         }
 
-        private List<CustomField> prepareCustomField(List<string> allFieldsIds, List<CustomField> cfList, string customField, string value)
+        private List<CustomField> prepareCustomField(List<string> allFieldsIds, List<CustomField> cfList, string customFieldId, string value)
         {
             // A field is skipped when its configured id is empty or "0", or when the issue type
             // does not offer it.
-            if (!string.IsNullOrEmpty(customField) && customField != "0" && allFieldsIds.Contains(customField))
+            if (!string.IsNullOrEmpty(customFieldId) && customFieldId != "0" && allFieldsIds.Contains(customFieldId))
             {
-                cfList.Add(new CustomField(customField, value));
+                cfList.Add(new CustomField(customFieldId, value));
             }
 
             return cfList;
@@ -643,7 +643,7 @@ namespace outlook2jira
             {
                 // Paste appends the clipboard text to the end rather than inserting it at the
                 // caret.
-                textBoxDescription.Text += Clipboard.GetText(TextDataFormat.Text).ToString();
+                textBoxDescription.Text += Clipboard.GetText(TextDataFormat.Text);
             }
         }
 
