@@ -219,8 +219,8 @@ namespace outlook2jira
             if (!(sender is ComboBox comboBox))
                 return;
  
-            var isExactMatch = comboBox.FindString(comboBox.Text);
-            comboBox.SelectedIndex = isExactMatch >= 0 ? isExactMatch : 0;
+            var matchIndex = comboBox.FindString(comboBox.Text);
+            comboBox.SelectedIndex = matchIndex >= 0 ? matchIndex : 0;
         }
 
         private void searchForIssues()
@@ -228,11 +228,11 @@ namespace outlook2jira
             if (comboBoxSelectProject.Items.Count == 0)
                 return;
 
-            string project = "";
+            string jql = "";
             // Index 0 is the global-search entry inserted in LoadAndPreselectProjects, so no
             // project clause is added for it.
             if (comboBoxSelectProject.SelectedIndex != 0)
-                project = "project = " + comboBoxSelectProject.SelectedValue + " AND ";
+                jql = "project = " + comboBoxSelectProject.SelectedValue + " AND ";
 
             string searchPattern = textBoxSearchPattern.Text.Trim();
             // Strips characters that would end the quoted text term or be read as operators, e.g.
@@ -246,66 +246,66 @@ namespace outlook2jira
             // checked with "abc" gives (summary ~ "abc*" OR comment ~ "abc*").
             if (checkBoxSummary.Checked || checkBoxDescription.Checked || checkBoxComment.Checked)
             {
-                project += "(";
+                jql += "(";
                 if (checkBoxSummary.Checked)
-                    project += "summary ~ \"" + searchPattern + "\"";
+                    jql += "summary ~ \"" + searchPattern + "\"";
                 if (checkBoxDescription.Checked)
                 {
                     if (checkBoxSummary.Checked)
-                        project += " OR ";
-                    project += "description ~ \"" + searchPattern + "\"";
+                        jql += " OR ";
+                    jql += "description ~ \"" + searchPattern + "\"";
                 }
                 if (checkBoxComment.Checked)
                 {
                     if (checkBoxSummary.Checked || checkBoxDescription.Checked)
-                        project += " OR ";
-                    project += "comment ~ \"" + searchPattern + "\"";
+                        jql += " OR ";
+                    jql += "comment ~ \"" + searchPattern + "\"";
                 }
  
-                project += ") ";
+                jql += ") ";
             }
 
             // This clause starts with AND, so it assumes a preceding clause; with no text scope
             // checked and no project chosen, the query begins with AND.
             if (listBoxStatus.SelectedItems.Count > 0)
             {
-                project += "AND status in (";
+                jql += "AND status in (";
                 int count = 1;
                 // Status ids go into the query unquoted; the counter omits the separator after the
                 // last item, e.g. two ids give "status in (1, 3)".
                 foreach (Status selectedItem in listBoxStatus.SelectedItems)
                 {
                     string statusId = selectedItem.Id;
-                    project += statusId;
+                    jql += statusId;
                     if (count < listBoxStatus.SelectedItems.Count)
                     {
-                        project += ", ";
+                        jql += ", ";
                     }
                     count++;
                 }
-                project += ")";
+                jql += ")";
             }
 
             if (listBoxissueTypes.SelectedItems.Count > 0)
             {
-                project += "AND issuetype in (";
+                jql += "AND issuetype in (";
                 int count = 1;
                 foreach (IssueType selectedItem in listBoxissueTypes.SelectedItems)
                 {
                     string typeId = selectedItem.Id;
-                    project += typeId; 
+                    jql += typeId; 
                     if (count < listBoxissueTypes.SelectedItems.Count)
                     {
-                        project += ", ";
+                        jql += ", ";
                     }
                     count++;
                 }
-                project += ")";
+                jql += ")";
             }
 
             // Newest keys first, so recently created issues appear at the top of the list.
-            project = project + " ORDER BY issuekey DESC";
-            if(_logging)_logger.Debug("Add as comment: JQL query: {0}", project);
+            jql = jql + " ORDER BY issuekey DESC";
+            if(_logging)_logger.Debug("Add as comment: JQL query: {0}", jql);
 
             // The query is only sent with a search term; an empty term clears the result list, so
             // status or type filters alone never search.
@@ -313,7 +313,7 @@ namespace outlook2jira
             {
                 try
                 {
-                    JiraSearchResult searchResults = _remoteJiraClient.SearchByJql(project);
+                    JiraSearchResult searchResults = _remoteJiraClient.SearchByJql(jql);
                     if (searchResults != null)
                     {
                         List<JiraIssue> result = searchResults.Issues;
@@ -506,7 +506,7 @@ namespace outlook2jira
                 {
                     // This fixed text is compared in buttonAddComment_Click to report a partial
                     // success, so it must match the resource string exactly.
-                    errorMessage = (_resMan.GetString("addingAttachmentFailed"));
+                    errorMessage = _resMan.GetString("addingAttachmentFailed");
                 }
             }
             return remoteComment;
@@ -633,7 +633,7 @@ namespace outlook2jira
             if (Clipboard.ContainsText())
             {
                 // Pasted text is appended at the end, not inserted at the cursor.
-                textBoxDescription.Text += Clipboard.GetText(TextDataFormat.Text).ToString();
+                textBoxDescription.Text += Clipboard.GetText(TextDataFormat.Text);
             }
         }
 
