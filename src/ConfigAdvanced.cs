@@ -27,7 +27,7 @@ namespace outlook2jira
         private Rectangle _dragBoxFromMouseDown;
         private int _rowIndexFromMouseDown;
         private int _rowIndexOfItemUnderMouseToDrop;
-        private string _selectedJemhProfileId;
+        private string _selectedJemhProfileName;
 
         private IContainer components;
         private CheckBox checkBoxAssign;
@@ -591,16 +591,16 @@ namespace outlook2jira
             {
                 // Clicking the profile that is already selected clears the selection, so a profile
                 // can be unselected in a single-select list. The handler compares against the last
-                // selected text stored in _selectedJemhProfileId.
-                if (profiles.SelectedItem != null && profiles.SelectedItem.ToString().Equals(_selectedJemhProfileId))
+                // selected name stored in _selectedJemhProfileName.
+                if (profiles.SelectedItem != null && profiles.SelectedItem.ToString().Equals(_selectedJemhProfileName))
                 {
-                    _selectedJemhProfileId = profiles.SelectedItem.ToString();
+                    _selectedJemhProfileName = profiles.SelectedItem.ToString();
                     // SetSelected(false) fires this handler again with no selection, and that call
-                    // resets the stored text to null.
+                    // resets the stored name to null.
                     profiles.SetSelected(profiles.SelectedIndex, false);
                     return;
                 }
-                _selectedJemhProfileId = profiles.SelectedItem?.ToString();
+                _selectedJemhProfileName = profiles.SelectedItem?.ToString();
             }
         }
 
@@ -639,15 +639,14 @@ namespace outlook2jira
         private void dgvProjectMapping_DragOver(object sender, DragEventArgs e)
         {
             e.Effect = DragDropEffects.Move;
-            e.Effect = DragDropEffects.Move;
             // Dragging within the top or bottom 5% of the grid height, measured in form
             // coordinates, scrolls by one row per DragOver event. This lets rows be moved outside
             // the visible range.
-            var factor = PointToClient(Cursor.Position).Y;
-            if (factor > dgvProjectMapping.Location.Y + (dgvProjectMapping.Height * 0.95) &&
+            var cursorY = PointToClient(Cursor.Position).Y;
+            if (cursorY > dgvProjectMapping.Location.Y + (dgvProjectMapping.Height * 0.95) &&
                 dgvProjectMapping.FirstDisplayedScrollingRowIndex < dgvProjectMapping.RowCount - 1)
                 ++dgvProjectMapping.FirstDisplayedScrollingRowIndex;
-            if (factor < dgvProjectMapping.Location.Y + (dgvProjectMapping.Height * 0.05) &&
+            if (cursorY < dgvProjectMapping.Location.Y + (dgvProjectMapping.Height * 0.05) &&
                 dgvProjectMapping.FirstDisplayedScrollingRowIndex > 0)
                 --dgvProjectMapping.FirstDisplayedScrollingRowIndex;
         }
