@@ -179,10 +179,10 @@ namespace outlook2jira
 
             try
             {
-                string dummy = string.Format("document.getElementById('description').id;");
+                string scriptFindDescription = "document.getElementById('description').id;";
                 // ExecuteScriptAsync returns JSON text, so a found element yields the quoted id
                 // and a missing one yields null.
-                string res = await webView2.ExecuteScriptAsync(dummy);
+                string res = await webView2.ExecuteScriptAsync(scriptFindDescription);
                 if (string.IsNullOrEmpty(res) || res.Contains("null") || res.Contains("undefined"))
                 {
                     _logger.Debug("Could not set summary and description");
@@ -208,10 +208,10 @@ namespace outlook2jira
                 // SerializeObject makes a quoted, escaped JavaScript string literal, so quotes and
                 // line breaks from the email cannot break the script.
                 string script1 = string.Format("document.getElementById('description').value = {0};", JsonConvert.SerializeObject(_fields.Description));
-                Task<string> result = webView2.ExecuteScriptAsync(script1);
+                webView2.ExecuteScriptAsync(script1);
 
                 string script2 = string.Format("document.getElementById('summary').value = {0};", JsonConvert.SerializeObject(_fields.Summary));
-                Task<string> result2 = webView2.ExecuteScriptAsync(script2);
+                webView2.ExecuteScriptAsync(script2);
 
                 SetCustomfields();
             }
@@ -253,7 +253,7 @@ namespace outlook2jira
             int errorCount = 0;
             try
             {
-                string scriptLogin = string.Format("document.getElementById('login-submit').click();");
+                string scriptLogin = "document.getElementById('login-submit').click();";
                 await webView2.ExecuteScriptAsync(scriptLogin);
                 _dispatcherTimer = new DispatcherTimer();
                 _dispatcherTimer.Tick += new EventHandler(DispatcherTimerEnterPassword);
@@ -269,7 +269,7 @@ namespace outlook2jira
             {
                 // Attached before the click, so a navigation the click triggers is seen.
                 webView2.NavigationCompleted += WaitForCloudLoginCompleted;
-                string scriptLoginNext = string.Format("document.getElementById('continue').click();");
+                string scriptLoginNext = "document.getElementById('continue').click();";
                 await webView2.ExecuteScriptAsync(scriptLoginNext);
             }
             catch
@@ -312,7 +312,7 @@ namespace outlook2jira
             _dispatcherTimer.Tick -= new EventHandler(DispatcherTimerClickLoginSecondTime);
             try
             {
-                string scriptLogin = string.Format("document.getElementById('login-submit').click();");
+                string scriptLogin = "document.getElementById('login-submit').click();";
                 await webView2.ExecuteScriptAsync(scriptLogin);
             }
             catch
@@ -444,9 +444,8 @@ namespace outlook2jira
                         {
                             _logger.Debug("SetSummaryAndCustomsfields: Setting customfield " + customFieldId);
                         }
-                        string customFieldValue = customField.Value;
                         string script = string.Format("document.getElementById('{0}').value = {1};",
-                            customFieldId, JsonConvert.SerializeObject(customFieldValue));
+                            customFieldId, JsonConvert.SerializeObject(customField.Value));
                         webView2.ExecuteScriptAsync(script);
                     }
                 }
@@ -463,7 +462,7 @@ namespace outlook2jira
             {
                 try
                 {
-                    string script = string.Format("document.getElementById('assign-to-me-trigger').click();");
+                    string script = "document.getElementById('assign-to-me-trigger').click();";
                     webView2.ExecuteScriptAsync(script);
                 }
                 catch { }
@@ -515,7 +514,7 @@ namespace outlook2jira
                 }
                 // The issue key is the last path segment: ".../browse/ABC-12" gives "ABC-12".
                 string[] words = currentURL.Split('/');
-                string issueLink = (words.Last());
+                string issueLink = words.Last();
                 NotifyCreateIssueDialogAboutIssueCreation(issueLink);
                 CleanupAndClose();
             }
