@@ -83,7 +83,7 @@ namespace outlook2jira
             }
 
             webView1.NavigationCompleted += SetSummaryAndDescription;
-            String createIssueURL = (_jiraUrl + "/secure/CreateIssue.jspa?pid=" + _projectId + "&issuetype=" + _issueTypeId);
+            String createIssueURL = _jiraUrl + "/secure/CreateIssue.jspa?pid=" + _projectId + "&issuetype=" + _issueTypeId;
             if (_userProperties.getJiraDeploymentType(_index).Equals(Constants.DEPLOYMENT_TYPE_CLOUD))
             {
                 webView1.Navigate(createIssueURL);
